@@ -133,6 +133,7 @@ namespace Plnnr
             this.lvPersonale.Size = new System.Drawing.Size(108, 68);
             this.lvPersonale.TabIndex = 1;
             this.lvPersonale.UseCompatibleStateImageBehavior = false;
+            this.lvPersonale.SelectedIndexChanged += new System.EventHandler(this.lvClienti_SelectedIndexChanged);
             // 
             // cmsPersonale
             // 

@@ -50,8 +50,8 @@ namespace Plnnr
 
             dayView1.NewAppointment += dayView1_NewAppointment;
             dayView1.ResolveAppointments += dayView1_ResolveAppointments;
-            // The first appointment read happens in the constructor, before Load has run
-            // createDataBase.
+            // The database is created before the first appointment read.
+            db.createDataBase();
             loadAppointment();
         }
 
@@ -65,7 +65,6 @@ namespace Plnnr
             // Load sets up the Personale columns from db.Fields, then loads clients. Loading staff
             // is chained from db_EndNomeRead, so the two reads never run at once on the shared db.
             w.SizeLoad(this);
-            db.createDataBase();
             lvPersonale.GridLines = true;
             lvPersonale.View = View.Details;
             lvPersonale.FullRowSelect = true;
@@ -301,14 +300,14 @@ namespace Plnnr
             if (lvClienti.InvokeRequired)
             {
                 var d = new lvClientiItemAddCallback(lvClientiItemAdd);
-                Invoke(d, new object[] { lvi });
+                lvClienti.Invoke(d, new object[] { lvi });
             }
             else
             {
                 if (lvi.SubItems.Count > 1)
                 {
                     lvClienti.Items.Add(lvi);
-                    lvi.BackColor = lvClienti.Items.Count % 2 == 0 ? Color.White : Color.LightGray;
+                    lvi.BackColor = lvi.Index % 2 == 0 ? Color.White : Color.LightGray;
                 }
                 else
                 {
@@ -332,7 +331,7 @@ namespace Plnnr
             if (lvPersonale.InvokeRequired)
             {
                 var d = new lvPersonaleItemAddCallback(lvPersonaleItemAdd);
-                Invoke(d, new object[] {lvi});
+                lvPersonale.Invoke(d, new object[] {lvi});
             }
             else
             {
@@ -380,6 +379,8 @@ namespace Plnnr
 
             bCancellaAppuntamento.Enabled = false;
 
+            if (lvClienti.SelectedIndices.Count > 0) lvClienti.Items[lvClienti.SelectedIndices[0]].Selected = false;
+            if (lvPersonale.SelectedIndices.Count > 0) lvPersonale.Items[lvPersonale.SelectedIndices[0]].Selected = false;
             if (dayView1.SelectedAppointment == null)
             {
                 // A Tag of -1 marks a new appointment. Save inserts and Delete does nothing. A
@@ -390,8 +391,6 @@ namespace Plnnr
                 tpAppDa.Value = dayView1.SelectionStart;
                 tpAppA.Value = dayView1.SelectionEnd;
                 tbTrattamento.Text = string.Empty;
-                if (lvClienti.SelectedIndices.Count > 0) lvClienti.Items[lvClienti.SelectedIndices[0]].Selected = false;
-                if (lvPersonale.SelectedIndices.Count > 0) lvPersonale.Items[lvPersonale.SelectedIndices[0]].Selected = false;
             }
             else
             {
@@ -474,6 +473,7 @@ namespace Plnnr
         {
             dayView1.DaysToShow = Convert.ToInt32(((RadioButton) sender).Text);
             posDayView();
+            loadAppointment();
         }
 
         private void trackBar1_Scroll(object sender, EventArgs e)
@@ -640,7 +640,7 @@ namespace Plnnr
                         ref nome) == DialogResult.OK)
                 {
                     lvPersonale.SelectedItems[0].SubItems[1].Text = nome;
-                    if (!db.updatePersonale(id, nome, lvPersonale.Items[id].BackColor.ToArgb()))
+                    if (!db.updatePersonale(id, nome, Convert.ToInt32(lvPersonale.SelectedItems[0].SubItems[2].Text)))
                     {
                         MessageBox.Show("", "ERRORE", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -658,8 +658,8 @@ namespace Plnnr
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) ==
                     DialogResult.Yes)
                 {
+                    db.deletePersonale(Convert.ToInt32(lvPersonale.Items[index].SubItems[0].Text));
                     lvPersonale.Items.RemoveAt(index);
-                    db.deletePersonale(index);
                 }
             }
         }
@@ -667,7 +667,7 @@ namespace Plnnr
         private void coloreToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (lvPersonale.SelectedItems.Count == 0) return;
-            colorDialog1.Color = lvPersonale.SelectedItems[0].BackColor;
+            colorDialog1.Color = Color.FromArgb(Convert.ToInt32(lvPersonale.SelectedItems[0].SubItems[2].Text));
             var res = colorDialog1.ShowDialog();
             if (res == DialogResult.OK)
             {
