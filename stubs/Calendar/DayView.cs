@@ -80,6 +80,13 @@ namespace Calendar
             get { return Math.Max(1, (ClientSize.Width - HourWidth - scrollBar.Width) / daysToShow); }
         }
 
+        /// <summary>Redraws the view. The owner calls it from its reading threads too: there it is handed to the view's thread.</summary>
+        public new void Invalidate()
+        {
+            if (!InvokeRequired) base.Invalidate();
+            else if (IsHandleCreated) BeginInvoke(new MethodInvoker(base.Invalidate));
+        }
+
         /// <summary>The start of the half-hour cell under the point.</summary>
         internal DateTime TimeAt(Point point)
         {

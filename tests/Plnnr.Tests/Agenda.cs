@@ -202,8 +202,11 @@ namespace Plnnr.Tests
 
         public void Dispose()
         {
-            if (Form != null && !Form.IsDisposed) Form.Close();
-            Application.DoEvents();
+            if (Form != null && !Form.IsDisposed)
+            {
+                Form.Close();
+                Application.DoEvents();
+            }
             Directory.Delete(folder, true);
         }
     }

@@ -135,7 +135,7 @@ namespace Plnnr.Tests
 
                 // Its client is inactive, so not listed: no client is selected and Salva stays off.
                 agenda.Drag(Wednesday.AddHours(14), Wednesday.AddHours(14));
-                Assert.Equal(0, clienti.SelectedItems.Count);
+                Assert.Empty(clienti.SelectedItems);
                 Assert.Equal("Giulia", personale.SelectedItems.Cast<ListViewItem>().Single().SubItems[1].Text);
                 Assert.False(agenda.Get<Button>("bSalvaAppuntamento").Enabled);
 
