@@ -17,13 +17,14 @@ namespace Plnnr
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             Calendar.DrawTool drawTool1 = new Calendar.DrawTool();
             this.dayView1 = new Calendar.DayView();
             this.gbAppuntamento = new System.Windows.Forms.GroupBox();
             this.tpAppA = new System.Windows.Forms.DateTimePicker();
             this.tpAppDa = new System.Windows.Forms.DateTimePicker();
             this.lvPersonale = new System.Windows.Forms.ListView();
-            this.cmsPersonale = new System.Windows.Forms.ContextMenuStrip();
+            this.cmsPersonale = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.nuovoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.modificaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cancellaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
