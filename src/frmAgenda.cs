@@ -257,34 +257,34 @@ namespace Plnnr
             // Rows are matched on id (column 0). Reading a range again updates the cached
             // appointment instead of adding a copy. Column order: id, staff id, staff name, client
             // id, client name, start, end, colour ARGB, treatment.
-            var mAppointment = m_Appointments.FindIndex(item => item.id == Convert.ToInt32(e[0]));
-            Appointment obj = null;
-            if (mAppointment > -1)
+            var index = m_Appointments.FindIndex(item => item.id == Convert.ToInt32(e[0]));
+            Appointment appointment = null;
+            if (index > -1)
             {
-                obj = m_Appointments[mAppointment];
+                appointment = m_Appointments[index];
             }
             else
             {
-                obj = new Appointment();
+                appointment = new Appointment();
             }
-            obj.id = Convert.ToInt32(e[0]);
-            obj.idPersonale = Convert.ToInt32(e[1]);
-            obj.Personale = e[2].ToString();
-            obj.idNomi = Convert.ToInt32(e[3]);
-            obj.Nomi = e[4].ToString();
-            obj.StartDate = Convert.ToDateTime(e[5]);
-            obj.EndDate = Convert.ToDateTime(e[6]);
-            obj.BorderColor = Color.FromArgb(Convert.ToInt32(e[7]));
-            obj.Trattamento = e[8].ToString();
+            appointment.id = Convert.ToInt32(e[0]);
+            appointment.idPersonale = Convert.ToInt32(e[1]);
+            appointment.Personale = e[2].ToString();
+            appointment.idNomi = Convert.ToInt32(e[3]);
+            appointment.Nomi = e[4].ToString();
+            appointment.StartDate = Convert.ToDateTime(e[5]);
+            appointment.EndDate = Convert.ToDateTime(e[6]);
+            appointment.BorderColor = Color.FromArgb(Convert.ToInt32(e[7]));
+            appointment.Trattamento = e[8].ToString();
             // The treatment doubles as the text drawn in the calendar.
-            obj.Title = e[8].ToString();
-            if (mAppointment > -1)
+            appointment.Title = e[8].ToString();
+            if (index > -1)
             {
-                m_Appointments[mAppointment] = obj;
+                m_Appointments[index] = appointment;
             }
             else
             {
-                m_Appointments.Add(obj);
+                m_Appointments.Add(appointment);
             }
             dayView1.Invalidate();
         }
