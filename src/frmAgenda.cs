@@ -653,7 +653,6 @@ namespace Plnnr
             if (lvPersonale.SelectedItems.Count > 0)
             {
                 var index = lvPersonale.SelectedIndices[0];
-                var nome = lvPersonale.Items[index].ToString();
                 if (MessageBox.Show("Sei sicuro di voler cancellare " + lvPersonale.Items[index].Text, "Cancella",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) ==
                     DialogResult.Yes)
@@ -668,8 +667,7 @@ namespace Plnnr
         {
             if (lvPersonale.SelectedItems.Count == 0) return;
             colorDialog1.Color = Color.FromArgb(Convert.ToInt32(lvPersonale.SelectedItems[0].SubItems[2].Text));
-            var res = colorDialog1.ShowDialog();
-            if (res == DialogResult.OK)
+            if (colorDialog1.ShowDialog() == DialogResult.OK)
             {
                 // The stored colour text changes only when the database update succeeds. The row
                 // background takes it back on deselect.
