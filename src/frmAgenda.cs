@@ -90,7 +90,7 @@ namespace Plnnr
                 // shown.
                 dayView1.StartDate = monthCalendar1.SelectionStart.AddDays(-(int) monthCalendar1.SelectionStart.DayOfWeek);
                 dayView1.StartDate = dayView1.StartDate.AddDays(
-                    (int) monthCalendar1.SelectionStart.DayOfWeek == 0 ? -6 : 1);
+                    monthCalendar1.SelectionStart.DayOfWeek == DayOfWeek.Sunday ? -6 : 1);
             }
             else
             {
