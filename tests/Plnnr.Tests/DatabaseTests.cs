@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Plnnr.Tests
 {
-    /// <summary>The rules of clDB that the jobs rest on.</summary>
+    /// <summary>The rules of clDB that the Agenda window rests on.</summary>
     public class DatabaseTests
     {
         private static List<object[]> ReadAppuntamenti(clDB db, DateTime dal, DateTime al)

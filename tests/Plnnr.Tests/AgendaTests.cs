@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Plnnr.Tests
 {
-    /// <summary>One test a job of the Agenda window (shared/JOBS.md), each through the started form.</summary>
-    public class JobTests
+    /// <summary>One test for each thing the Agenda window does, each through the started form.</summary>
+    public class AgendaTests
     {
         private static readonly DateTime Wednesday = Agenda.Monday.AddDays(2);
 
